@@ -38,13 +38,13 @@ namespace AtomicTimeSynchronizer
 			// treat null as no usable proxy.
 			try
 			{
-				WebProxy proxySettings = new WebProxy(ProxySettings.ProxyServer, ProxySettings.ProxyPort);
+				WebProxy proxy = new WebProxy(ProxySettings.ProxyServer, ProxySettings.ProxyPort);
 				NetworkCredential nc = new NetworkCredential();
 				nc.UserName = ProxySettings.UserName;
 				nc.Password = ProxySettings.Password;
 				nc.Domain = ProxySettings.Domain;
-				proxySettings.Credentials = nc;
-				return proxySettings;
+				proxy.Credentials = nc;
+				return proxy;
 			}
 			catch
 			{
