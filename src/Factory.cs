@@ -11,7 +11,7 @@ namespace AtomicTimeSynchronizer
 		/// Created on first read of ProxySettings and then shared by every caller; the lazy check
 		/// is not locked, so two threads reading at once could each build an instance.
 		/// </summary>
-		static ProxySettings mySetings;
+		static ProxySettings mySettings;
 		/// <summary>
 		/// Returns a proxy configuration
 		/// </summary>
@@ -19,12 +19,12 @@ namespace AtomicTimeSynchronizer
 		{
 			get
 			{
-				if (mySetings == null)
+				if (mySettings == null)
 				{
-					mySetings = new ProxySettings();
+					mySettings = new ProxySettings();
 				}
 
-				return mySetings;
+				return mySettings;
 			}
 		}
 
